@@ -166,12 +166,11 @@ public class AccountSystem : MonoBehaviour
         if (ConsistsOfWhiteSpace(textMeshAccountCreate.text))
             return;
 
-        // Names are compared exactly and are case-sensitive. An existing name is not added again.
+        // Names are compared exactly and are case-sensitive. An existing name changes nothing.
         // The name also serves as saveFilePath.
-        if (!CheckIfExists(textMeshAccountCreate.text))
-        {
-            lessonsLoader.accountsHolder.accountsData.Add(new AccountData { accountName = textMeshAccountCreate.text, saveFilePath = textMeshAccountCreate.text });
-        }
+        if (CheckIfExists(textMeshAccountCreate.text))
+            return;
+        lessonsLoader.accountsHolder.accountsData.Add(new AccountData { accountName = textMeshAccountCreate.text, saveFilePath = textMeshAccountCreate.text });
         lessonsLoader.activeAccount = lessonsLoader.accountsHolder.accountsData[lessonsLoader.accountsHolder.accountsData.Count - 1];
         activeAccountLabel.text = lessonsLoader.activeAccount.accountName;
         activeAccountVisibleLabel.text = activeAccountLabel.text;

@@ -78,10 +78,9 @@ public class CharacterBehaviour : MonoBehaviour
     /// <summary>
     /// Set the order of play when awake
     /// </summary>
-    void Awake()
+    protected virtual void Awake()
     {
-        // characterName is still at its default here, because subclasses set it in Start, so
-        // play_order comes from the default enum value.
+        // Subclasses set characterName in their Awake before calling this.
         SetOrderOfPlay();
         // Stores the sprite assigned in the scene so BecomeRat(false) can restore it.
         normal_sprite = sprite_renderer.sprite;

@@ -7,11 +7,15 @@ public class Kelly : CharacterBehaviour
     int tile_id_max;
     bool is_ability_on;
 
+    protected override void Awake()
+    {
+        characterName = Enumerations.eCharacter.Kelly;
+        base.Awake();
+    }
     protected override void Start()
     {
         base.Start();
 
-        characterName = Enumerations.eCharacter.Kelly;
         // Kelly's ability is active only on tiles 19 to 23, inclusive.
         tile_id_min = 19;
         tile_id_max = 23;

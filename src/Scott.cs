@@ -6,10 +6,10 @@ public class Scott : CharacterBehaviour
 {
     int remaining_tiles_num;
 
-    protected override void Start()
+    protected override void Awake()
     {
-        base.Start();
         characterName = Enumerations.eCharacter.Scott;
+        base.Awake();
     }
     public void ScottMoved(int tilesMoved)
     {

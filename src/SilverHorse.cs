@@ -3,10 +3,10 @@ using UnityEngine;
 
 public class SilverHorse : CharacterBehaviour
 {
-    protected override void Start()
+    protected override void Awake()
     {
-        base.Start();
         characterName = Enumerations.eCharacter.SilverHorse;
+        base.Awake();
     }
     protected override int GetCharacterMovement()
     {

@@ -5,10 +5,10 @@ public class Spooky : CharacterBehaviour
 {
     int stop_events_spinNumber = 3; // if wheel spin lands on 3 or greater then spooky will not be attacked by haunted book
 
-    protected override void Start()
+    protected override void Awake()
     {
-        base.Start();
         characterName = Enumerations.eCharacter.Spooky;
+        base.Awake();
     }
     protected override int GetCharacterMovement()
     {
