@@ -9,7 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Starts the host on a new save folder and hands it commands, as a player would.</summary>
-public abstract class Play
+public abstract class Play : IDisposable
 {
     protected readonly string save = Directory.CreateTempSubdirectory().FullName;
 
@@ -34,5 +34,7 @@ public abstract class Play
     protected static T Get<T>(string path) => Host.Find(path).GetComponent<T>();
     protected static string Text(string path) => Get<TextMeshProUGUI>(path).text;
     protected static bool Shown(string path) => Engine.Roots.Any(r => r.name == path.Split('/')[0]) && Host.Find(path).activeInHierarchy;
+    public void Dispose() => Directory.Delete(save, true);
+
     protected string File(string name) => System.IO.File.ReadAllText(Path.Combine(save, name));
 }
