@@ -58,7 +58,7 @@ public static class Host
         }
         catch (Exception e)
         {
-            Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e));
+            Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e).Message);
         }
         if (!Application.hasQuit)
             Engine.RunFrame();
