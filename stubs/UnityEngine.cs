@@ -81,6 +81,7 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public override string ToString() => gameObject.name;
+        internal Component Copy() => (Component)MemberwiseClone();
     }
 
     public class Transform : Component
