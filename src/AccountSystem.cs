@@ -102,8 +102,15 @@ public class AccountSystem : MonoBehaviour
         accountsInited = true;
         lessonsLoader.accountsHolder = new AccountsHolder();
         lessonsLoader.accountsHolder = JsonConvert.DeserializeObject<AccountsHolder>(str);
-        // The first stored profile becomes active. The JSON must hold at least one profile, or
-        // this index throws.
+        // A list saved after every profile was deleted is empty: the default profile is then
+        // seeded as on a first start.
+        if (lessonsLoader.accountsHolder.accountsData.Count == 0)
+        {
+            accountsInited = false;
+            InitAccounts();
+            return;
+        }
+        // The first stored profile becomes active.
         lessonsLoader.activeAccount = lessonsLoader.accountsHolder.accountsData[0];
         activeAccountLabel.text = lessonsLoader.activeAccount.accountName;
         activeAccountVisibleLabel.text = activeAccountLabel.text;

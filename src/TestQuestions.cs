@@ -16,7 +16,7 @@ public class TestQuestions : MonoBehaviour {
     bool is_correct;
     Rect bounds;
     string dataAsJson;
-    List<QuestionData> localized_question_data;
+    List<QuestionData> localized_question_data = new List<QuestionData>();
 
 	// Use this for initialization
 	void Awake ()
@@ -27,7 +27,7 @@ public class TestQuestions : MonoBehaviour {
 	void Start()
     {
         LoadLesson();
-        // The lesson loads in a coroutine, so the list may still be null or stale when this reads
+        // The lesson loads in a coroutine, so the list may still be empty or stale when this reads
         // its Count.
         correct_answer.text = "lesson:" + lesson + " , question " + curQuestion + "/" + localized_question_data.Count;
     }
@@ -69,7 +69,7 @@ public class TestQuestions : MonoBehaviour {
             question.text = q.question_text;
             if(q.question_text != string.Empty)
                 question.gameObject.SetActive(true);
-            StartCoroutine("ILoadQuestionImage", q);
+            StartCoroutine("ILoadQuestionImage");
         }
    		else
         {
@@ -97,6 +97,9 @@ public class TestQuestions : MonoBehaviour {
             byte[] imageBytes = File.ReadAllBytes(imageDirectory);
             texture.LoadImage(imageBytes);
         }
+        // The texture of the image shown before is released, as nothing else holds it.
+        if (questionImage.texture != null)
+            Destroy(questionImage.texture);
         questionImage.texture = texture;
         ResizeRawImageTexture();
         questionImage.gameObject.SetActive(true);

@@ -20,7 +20,11 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).transform.root.gameObject.kept = true;
 
         /// <summary>Takes effect at the end of the frame.</summary>
-        public static void Destroy(Object obj) => Engine.doomed.Add((GameObject)obj);
+        public static void Destroy(Object obj)
+        {
+            if (obj is GameObject gameObject)
+                Engine.doomed.Add(gameObject);
+        }
 
         public static GameObject Instantiate(GameObject original, Transform parent) => Engine.Clone(original, parent);
 

@@ -93,13 +93,20 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void DeletingTheActiveProfileActivatesTheFirstLeft()
+    public void DeletingTheActiveProfileActivatesTheFirstLeftAndALaterStartSeedsAnEmptyList()
     {
         StartMenu();
         Create("Alice");
         Run("click Canvas/AccountsList/Rows/1/Delete");
         Assert.Equal("DeepSeaUser", Loader.activeAccount.accountName);
         Assert.DoesNotContain("Alice", File("savedAccounts.json"));
+        Assert.Equal(1, Rows);
+
+        Run("click Canvas/AccountsList/Rows/0/Delete");
+        Assert.Equal("{\"accountsData\":[]}", File("savedAccounts.json"));
+        StartMenu();
+        Assert.Equal("DeepSeaUser", Text("Canvas/ActiveAccount"));
+        Assert.Contains("\"DeepSeaUser\"", File("savedAccounts.json"));
         Assert.Equal(1, Rows);
     }
 

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -50,5 +52,19 @@ public class TextTests : Play
         Assert.Equal("What are oceans?", Text("QuestionTester/Question"));
         Run("key RightArrow");
         Assert.Equal(1, tester.lesson);
+    }
+
+    [Fact]
+    public void TheTesterStartsWhenTheLessonLoadsFromAUrl()
+    {
+        StartMenu();
+        Application.streamingAssetsPath = new Uri(Application.streamingAssetsPath).AbsoluteUri;
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try { Run("scene 3", "wait 0.1"); }
+        finally { Console.SetOut(console); }
+        Assert.DoesNotContain("Error", log.ToString());
+        Assert.Equal("What pulls the tides?", Text("QuestionTester/Question"));
     }
 }
