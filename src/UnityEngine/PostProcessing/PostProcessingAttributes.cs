@@ -12,10 +12,7 @@ namespace UnityEngine.PostProcessing
 			this.name = name;
 		}
 	}
-}
 
-namespace UnityEngine.PostProcessing
-{
 	/// <summary>
 	/// Only stores the lower bound. Any clamping is up to whatever reads the attribute.
 	/// </summary>
@@ -28,10 +25,7 @@ namespace UnityEngine.PostProcessing
 			this.min = min;
 		}
 	}
-}
 
-namespace UnityEngine.PostProcessing
-{
 	public sealed class TrackballAttribute : PropertyAttribute
 	{
 		public readonly string method;
@@ -41,10 +35,7 @@ namespace UnityEngine.PostProcessing
 			this.method = method;
 		}
 	}
-}
 
-namespace UnityEngine.PostProcessing
-{
 	/// <summary>
 	/// Carries no data, so only its presence on a field matters.
 	/// </summary>
