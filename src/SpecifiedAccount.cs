@@ -1,7 +1,6 @@
 using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
-using Randomize = UnityEngine.Random;
 
 public class SpecifiedAccount : MonoBehaviour
 {

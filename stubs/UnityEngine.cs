@@ -221,8 +221,6 @@ namespace UnityEngine
         }
     }
 
-    public class Random { }
-
     public class Sprite : Object { }
     public class AudioClip : Object { }
 
