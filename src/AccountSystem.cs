@@ -83,7 +83,7 @@ public class AccountSystem : MonoBehaviour
             activeAccountLabel.text = lessonsLoader.activeAccount.accountName;
             activeAccountVisibleLabel.text = activeAccountLabel.text;
             string json = JsonConvert.SerializeObject(lessonsLoader.accountsHolder);
-            string filePath = Path.Combine(Application.persistentDataPath, "savedAccounts" + ".json");
+            string filePath = Path.Combine(Application.persistentDataPath, "savedAccounts.json");
 
             SaveAccounts(json, filePath);
         }
@@ -100,7 +100,6 @@ public class AccountSystem : MonoBehaviour
         // Setting the flag stops a later InitAccounts from replacing the loaded list with the
         // default profile.
         accountsInited = true;
-        lessonsLoader.accountsHolder = new AccountsHolder();
         lessonsLoader.accountsHolder = JsonConvert.DeserializeObject<AccountsHolder>(str);
         // A list saved after every profile was deleted is empty: the default profile is then
         // seeded as on a first start.
@@ -183,7 +182,7 @@ public class AccountSystem : MonoBehaviour
         activeAccountVisibleLabel.text = activeAccountLabel.text;
 
         string json = JsonConvert.SerializeObject(lessonsLoader.accountsHolder);
-        string filePath = Path.Combine(Application.persistentDataPath, "savedAccounts" + ".json");
+        string filePath = Path.Combine(Application.persistentDataPath, "savedAccounts.json");
         // activeAccount is already switched when this runs.
         lessonsLoader.SaveEmptyLessonsState();
         SaveAccounts(json, filePath);
@@ -231,9 +230,9 @@ public class AccountSystem : MonoBehaviour
         }
 
         string json = JsonConvert.SerializeObject(lessonsLoader.accountsHolder);
-        string filePath = Path.Combine(Application.persistentDataPath, "savedAccounts" + ".json");
+        string filePath = Path.Combine(Application.persistentDataPath, "savedAccounts.json");
 
-        File.Delete(Path.Combine(Application.persistentDataPath, "savedAccounts" + ".json"));
+        File.Delete(filePath);
         SaveAccounts(json, filePath);
         CreateVisual();
     }
